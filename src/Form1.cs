@@ -122,7 +122,7 @@ namespace WindowsApplication1
 			// 8 is the standard Windows clipboard format number for a device-independent bitmap,
 			// matching the DataFormats.Dib check.
 			vbCFDIB = 8;
-			if (System.Windows.Forms.Clipboard.GetDataObject().GetDataPresent(DataFormats.Dib))
+			if (System.Windows.Forms.Clipboard.GetDataObject()?.GetDataPresent(DataFormats.Dib) == true)
 			{
 				// A zero window handle ties the open clipboard to the current task. The handle
 				// from GetClipboardData stays valid only while the clipboard is open, so it is
