@@ -1,5 +1,5 @@
 STUBS = $(CURDIR)/stubs
-LIBS = $(patsubst stubs/%.c,stubs/lib%.so,$(wildcard stubs/*.c))
+LIBS = stubs/librecocmc7.so stubs/libuser32.so
 
 .PHONY: test run
 

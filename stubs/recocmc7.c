@@ -113,9 +113,11 @@ static unsigned char *read_all(int fd, size_t *size)
 	return buf;
 }
 
-static double median(int *v, int n)
+/* Sorts the copy v of the n values in gaps. */
+static double median(const int *gaps, int *v, int n)
 {
 	int i, j, t;
+	memcpy(v, gaps, n * sizeof *v);
 	for (i = 1; i < n; i++)
 		for (j = i; j > 0 && v[j - 1] > v[j]; j--) {
 			t = v[j]; v[j] = v[j - 1]; v[j - 1] = t;
@@ -123,16 +125,15 @@ static double median(int *v, int n)
 	return n % 2 ? v[n / 2] : (v[n / 2 - 1] + v[n / 2]) / 2.0;
 }
 
-/* One character from the strokes first..last (runs of ink columns in starts/ends). */
-static char classify(const int *starts, const int *ends, int first, int last, float *confidence)
+/* One character from its strokes and the gaps between them. */
+static char classify(const int *gaps, int strokes, float *confidence)
 {
-	int gaps[6], i, a = -1, b = -1, wide_short = 0, narrow_long;
+	int i, a = -1, b = -1, wide_short = 0, narrow_long;
 	double ratio;
 	*confidence = 0;
-	if (last - first + 1 != 7)
+	if (strokes != 7)
 		return '?';
 	for (i = 0; i < 6; i++) {
-		gaps[i] = starts[first + i + 1] - ends[first + i] - 1;
 		if (a < 0 || gaps[i] > gaps[a]) {
 			b = a;
 			a = i;
@@ -206,7 +207,7 @@ int CMC7_Read(int Session_, int DIBHandle, int SingleLine)
 	bottom = malloc(width * sizeof *bottom);
 	starts = malloc(width * sizeof *starts);
 	ends = malloc(width * sizeof *ends);
-	gaps = malloc(width * sizeof *gaps);
+	gaps = malloc(2 * (size_t)width * sizeof *gaps); /* the gaps, then a sorted copy */
 	s->chars = malloc((size_t)width + 1);
 	s->confidences = malloc(width * sizeof *s->confidences);
 	s->rects = malloc(width * sizeof *s->rects);
@@ -248,14 +249,14 @@ int CMC7_Read(int Session_, int DIBHandle, int SingleLine)
 	ngaps = strokes > 1 ? strokes - 1 : 0;
 	for (i = 0; i < ngaps; i++)
 		gaps[i] = starts[i + 1] - ends[i] - 1;
-	limit = ngaps ? 2.5 * median(gaps, ngaps) : 0;
+	limit = ngaps ? 2.5 * median(gaps, gaps + width, ngaps) : 0;
 
 	/* characters: a gap wider than 2.5 times the median gap ends one */
 	for (first = 0, i = 0; i < strokes; i++) {
-		if (i + 1 < strokes && starts[i + 1] - ends[i] - 1 <= limit)
+		if (i < ngaps && gaps[i] <= limit)
 			continue;
 		Rect *r = &s->rects[chars];
-		s->chars[chars] = classify(starts, ends, first, i, &s->confidences[chars]);
+		s->chars[chars] = classify(gaps + first, i - first + 1, &s->confidences[chars]);
 		r->Left = starts[first];
 		r->Right = ends[i];
 		r->Top = rows;

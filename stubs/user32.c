@@ -81,14 +81,13 @@ int GetClipboardData(int wFormat)
 	if (type == bmp && format == 8 && count > BMP_FILE_HEADER) {
 		fd = memfd_create("dib", 0);
 		if (fd > 0 && write(fd, data + BMP_FILE_HEADER, count - BMP_FILE_HEADER)
-				!= (ssize_t)(count - BMP_FILE_HEADER)) {
-			close(fd);
+				== (ssize_t)(count - BMP_FILE_HEADER))
+			handles[handle_count++] = fd;
+		else {
+			if (fd > 0)
+				close(fd);
 			fd = 0;
 		}
-		if (fd > 0)
-			handles[handle_count++] = fd;
-		else
-			fd = 0;
 	}
 	if (data)
 		XFree(data);
