@@ -133,6 +133,8 @@ namespace WindowsApplication1
 				if (Errore != 0)
 				{
 					Interaction.MsgBox("Error " + Conversions.ToString(Errore), MsgBoxStyle.OkOnly, null);
+					WindowsApplication1.CMC7Demo.Clipbrd.CloseClipboard();
+					return;
 				}
 				
 				Errore = WindowsApplication1.CMC7Demo.CMC7Demo.CMC7_ResultLineLength(Session, 0, ref Length);
@@ -165,6 +167,10 @@ namespace WindowsApplication1
 		private void Form1_Load(System.Object sender, System.EventArgs e)
 		{
 			Errore = WindowsApplication1.CMC7Demo.CMC7Demo.CMC7_Init("demo", "demo", ref Session);
+			if (Errore != 0)
+			{
+				Interaction.MsgBox("Error " + Conversions.ToString(Errore), MsgBoxStyle.OkOnly, null);
+			}
 		}
 		
 		private void Form1_Closing(System.Object sender, System.Windows.Forms.FormClosingEventArgs e)
