@@ -116,7 +116,7 @@ namespace WindowsApplication1
 			int DIBHandle;
 			int i, Length = 0;
 			float MinConf;
-			WindowsApplication1.CMC7Demo.CMC7Demo.Rect[] _Rects = new WindowsApplication1.CMC7Demo.CMC7Demo.Rect[256];
+			WindowsApplication1.CMC7Demo.CMC7Demo.Rect[] Rects = new WindowsApplication1.CMC7Demo.CMC7Demo.Rect[256];
 			
 			sAnsiBuffer = new System.Text.StringBuilder(65536);
 			// 8 is the standard Windows clipboard format number for a device-independent bitmap,
@@ -140,7 +140,7 @@ namespace WindowsApplication1
 				Errore = WindowsApplication1.CMC7Demo.CMC7Demo.CMC7_ResultLineLength(Session, 0, ref Length);
 				Errore = WindowsApplication1.CMC7Demo.CMC7Demo.CMC7_ResultLineChars(Session, 0, sAnsiBuffer);
 				Errore = WindowsApplication1.CMC7Demo.CMC7Demo.CMC7_ResultLineConfidences(Session, 0, ref Confidences[0]);
-				Errore = WindowsApplication1.CMC7Demo.CMC7Demo.CMC7_ResultLineRects(Session, 0, ref _Rects[0]);
+				Errore = WindowsApplication1.CMC7Demo.CMC7Demo.CMC7_ResultLineRects(Session, 0, ref Rects[0]);
 				// Starting at 100 means an empty line reports 100. For example, confidences 97, 82
 				// and 99 give 82.
 				MinConf = 100.0f;
