@@ -65,19 +65,7 @@ namespace WindowsApplication1
 		/// Native session handle. It stays zero until Form1_Load has run CMC7_Init.
 		/// </summary>
 		private int Session;
-		private int _vbCFDIB;
-		
-		private int vbCFDIB
-		{
-			get
-			{
-				return _vbCFDIB;
-			}
-			set
-			{
-				_vbCFDIB = value;
-			}
-		}
+		private int vbCFDIB { get; set; }
 		
 		private int Errore;
 		
